@@ -1,0 +1,59 @@
+using ICSharpCode.Core;
+using Zenrolor.Action.Base;
+using PLCManager;
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Zenrolor.Action.Compressor
+{
+    public class DataWriteThread : DatabaseAction, IAction
+    {
+        public void Run(RuntimeParameter runtime)
+        {
+            base.RunIni(runtime);
+
+            // Each Run starts another endless writer thread. It is not a background thread, so it
+            // can keep the process alive.
+            ParameterizedThreadStart pts2 = new ParameterizedThreadStart(TogetherStart);
+            Thread thread1 = new Thread(pts2);
+            thread1.Start(null);
+        }
+
+        public void TogetherStart(object o)
+        {
+            LoggingService.Debug("启动定时写入工作");
+            // Writes 1 to key "A1.B1.D1" once a minute. A failure is logged, and the loop keeps
+            // going.
+            while (true)
+            {
+                try
+                {
+                    PlcOperation plcoper = new PlcOperation();
+
+                    object[] mathparam = new object[] { 1 };
+                    bool ll = false;
+                    ll = PlcData.Instance.PlcWriteByEquipKey("A1.B1.D1", 0, mathparam);
+                    if (ll == true)
+                    {
+                        LoggingService.Debug("循环写入-成功");
+                    }
+                    else
+                    {
+                        LoggingService.Debug("循环写入-失败");
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    LoggingService.Debug("定时写入错误" + ex.ToString());
+                }
+                Thread.Sleep(60000);//定时
+            }
+
+        }
+
+    }
+}
