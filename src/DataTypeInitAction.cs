@@ -1,7 +1,6 @@
 using Zenrolor.Action.Base;
 using Zenrolor.Action.Compressor.Product;
 using Zenrolor.Action.Compressor.entity;
-using Zenrolor.Codd;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -10,9 +10,6 @@ using Zenrolor.Action.Compressor.Product.PlanInfo.Entity;
 using Zenrolor.Action.Compressor.entity;
 
 using Zenrolor.Codd.Session;
-using Zenrolor.Codd.Metadata;
-using Zenrolor.Codd.Objects;
-using Zenrolor.Codd.Objects.Composite;
 using Zenrolor.Gui.Common;
 using Zenrolor.Action.Compressor.Entity;
 

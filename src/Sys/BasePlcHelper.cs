@@ -1,6 +1,6 @@
 using System;
 using System.Reflection;
-using PLCManager.PlcData;
+using static PLCManager.PlcData;
 using Zenrolor.Equips;
 using Zenrolor.Action.Base;
 

@@ -9,6 +9,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
     using System.Windows.Forms;
     using Zenrolor.Basic;
     using Zenrolor.Action.Compressor.PlanInfo.Entity;
+    using Zenrolor.Action.Compressor.Product.PlanInfo.Entity;
     using Zenrolor.Action.Base;
 
     /// <summary>
@@ -105,17 +106,17 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                         state = StateToValue(row.Cells["DownLoadFlag"].Value.ToString());
 
 
-                        // State 0 (any text not in StateToValue) matches no case and leaves the
-                        // row's previous colour.
+                        // State 0 is Waiting; any text not in StateToValue also gives 0 and is
+                        // coloured as waiting.
                         switch (state)
                         {
-                            case (int)PlanState.ToDo:
+                            case (int)PlanState.Waiting:
                                 {
                                     row.DefaultCellStyle.BackColor = Color.FromArgb(255, 255, 204);
 
                                     break;
                                 }
-                            case (int)PlanState.IsPerforming:
+                            case (int)PlanState.Received:
                                 {
                                     row.DefaultCellStyle.BackColor = Color.GreenYellow;
 
@@ -124,7 +125,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                             // A finished plan short of its target (for example 80 of 100) gets the
                             // same colour as a terminated plan; reaching or passing the target
                             // turns it grey.
-                            case (int)PlanState.IsFinish:
+                            case (int)PlanState.Completed:
                                 {
                                     int realAmount = 0;
                                     // These column names must match the grid's columns;
@@ -141,7 +142,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                                     }
                                     break;
                                 }
-                            case (int)PlanState.IsTerminated:
+                            case (int)PlanState.Terminated:
                                 {
                                     row.DefaultCellStyle.BackColor = Color.FromArgb(220, 220, 120);
 
@@ -172,19 +173,19 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
 
             if (stateInfo == "待执行")
             {
-                state = (int)PlanState.ToDo;
+                state = (int)PlanState.Waiting;
             }
             else if (stateInfo == "执行中")
             {
-                state = (int)PlanState.IsPerforming;
+                state = (int)PlanState.Received;
             }
             else if (stateInfo == "已完成")
             {
-                state = (int)PlanState.IsFinish;
+                state = (int)PlanState.Completed;
             }
             else if (stateInfo == "已终止")
             {
-                state = (int)PlanState.IsTerminated;
+                state = (int)PlanState.Terminated;
             }
             return state;
         }
