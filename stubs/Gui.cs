@@ -24,7 +24,7 @@ namespace Zenrolor.Gui.Workbench
         public DefaultWorkbench()
         {
             Text = "Compressor";
-            ClientSize = new System.Drawing.Size(800, 600);
+            ClientSize = new System.Drawing.Size(1000, 700);
             Controls.Add(new Panel { Name = "Panelmain", Dock = DockStyle.Fill });
         }
 
