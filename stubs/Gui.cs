@@ -72,6 +72,7 @@ namespace Zenrolor.Gui.Common
             page.TopLevel = false;
             page.FormBorderStyle = FormBorderStyle.None;
             page.Dock = DockStyle.Fill;
+            page.Size = panel.ClientSize;
             panel.Controls.Add(page);
             page.Show();
         }
