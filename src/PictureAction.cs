@@ -42,7 +42,7 @@ namespace Zenrolor.Action.Compressor
 
                 string filepath = Application.StartupPath;//获取当前运行时目录
                 string dbname = Common.Instance.WorkName;
-                filepath = filepath + "\\Data\\MCProject\\Image\\" + picname + ".jpg";
+                filepath = System.IO.Path.Combine(filepath, "Data", "MCProject", "Image", picname + ".jpg");
                 // When the file is missing, PictureNum stays the same, so paging stops at the last
                 // picture.
                 if (System.IO.File.Exists(filepath))
@@ -89,7 +89,7 @@ namespace Zenrolor.Action.Compressor
                 string dbname = Common.Instance.WorkName;
 
                 string filepath = Application.StartupPath;//获取当前运行时目录
-                filepath = filepath + "\\Data\\MCProject\\Image\\" + picname + ".jpg";
+                filepath = System.IO.Path.Combine(filepath, "Data", "MCProject", "Image", picname + ".jpg");
                 if (System.IO.File.Exists(filepath))
                 {
                     pictureBox.Image = Image.FromFile(filepath);//加载显示新图片

@@ -174,9 +174,8 @@ namespace Zenrolor.Action.Compressor.Employee
                 temp.TurnTo = DataProcessor.RowValue(dr, "TurnTo", string.Empty);
                 temp.Oil = DataProcessor.RowValue(dr, "Oil", string.Empty);
                 temp.Freezing = DataProcessor.RowValue(dr, "Freezing", string.Empty);
-                // Speed is filled from the column named "volatage", not from a column named Speed;
-                // renaming either side breaks this mapping.
-                temp.Speed = DataProcessor.RowValue(dr, "volatage", string.Empty);
+                temp.Speed = DataProcessor.RowValue(dr, "Speed", string.Empty);
+                temp.Volatage = DataProcessor.RowValue(dr, "Volatage", string.Empty);
                 temp.Name = DataProcessor.RowValue(dr, "Name", string.Empty);
                 temp.Template = DataProcessor.RowValue(dr, "Template", string.Empty);
                 temp.PrintType = DataProcessor.RowValue(dr, "PrintType", string.Empty);

@@ -5,6 +5,7 @@ using ICSharpCode.Core;
 using Zenrolor.Action.Base;
 using Zenrolor.Action.Compressor.Product;
 using Zenrolor.Action.Compressor.Product.PlanInfo.Entity;
+using Zenrolor.Action.Compressor.PlanInfo.Entity;
 using Zenrolor.Codd.Session;
 using Zenrolor.Action.Compressor.SubStation;
 using Zenrolor.Basic;
@@ -44,7 +45,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
             {
                 // Finds the first grid bound to T_RP_ShiftInfo. Without one, the action only logs
                 // and returns.
-                DbMCControl gridControlByKey = GetDbMCControlByKey(DataSourceFactory.MCDbType.TocContextFactory, "T_RP_ShiftInfo").FirstOrDefault<DbMCControl>();
+                DbMCControl gridControlByKey = GetDbMCControlByKey(DataSourceFactory.MCDbType.Compressor, "T_RP_ShiftInfo").FirstOrDefault<DbMCControl>();
                 if (gridControlByKey == null)
                 {
                     LoggingService.Error("{生产计划-修改计划数}  缺少计划列表网格控件...");
@@ -53,9 +54,27 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                 {
                     _runtime = runtime;
                     _clientGridControl = gridControlByKey;
-                    // The cast yields null when BaseControl is not a DataGridView. Beyond this,
-                    // the action makes no change and CompletePlanInfo is never raised here.
                     DataGridView gridView = _clientGridControl.BaseControl as DataGridView;
+                    // Exactly one selected row is required; IsReturn tells the caller to stop.
+                    if (gridView.SelectedRows.Count != 1)
+                    {
+                        string noSelect = "请选择一条要完成的计划!";
+                        MessageBox.Show(noSelect, LanguageHelper.Caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        _runtime.IsReturn = true;
+                        return;
+                    }
+
+                    string shiftNo = gridView.SelectedRows[0].Cells["ShiftNo"].Value as string;
+                    TRpShiftinfo planInfo = PlanHelper.getPlanInfoByPlanId(shiftNo);
+                    // "2" is the stored code of PlanState.Completed, which GetPlanData shows as
+                    // finished.
+                    planInfo.DownLoadFlag = "2";
+                    PlanHelper.UpdateBasePlanStateInfo(planInfo);
+                    // Raised after the update so RefreshAction reloads the grid with the new state.
+                    if (CompletePlanInfo != null)
+                    {
+                        CompletePlanInfo(runtime.BaseControl.MCRoot, EventArgs.Empty);
+                    }
                 }
             }
         }

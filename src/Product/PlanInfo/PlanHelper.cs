@@ -128,11 +128,10 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                             case (int)PlanState.Completed:
                                 {
                                     int realAmount = 0;
-                                    // These column names must match the grid's columns;
-                                    // GetPlanData selects RealAmount and PlanAmount, so a missing
-                                    // column throws and is caught below.
-                                    realAmount = Convert.ToInt32(row.Cells["real_amount"].Value);
-                                    if (realAmount < Convert.ToInt32(row.Cells["plan_amount"].Value))
+                                    // The grid's columns are GetPlanData's RealAmount and
+                                    // PlanAmount.
+                                    realAmount = Convert.ToInt32(row.Cells["RealAmount"].Value);
+                                    if (realAmount < Convert.ToInt32(row.Cells["PlanAmount"].Value))
                                     {
                                         row.DefaultCellStyle.BackColor = Color.FromArgb(220, 220, 120);
                                     }

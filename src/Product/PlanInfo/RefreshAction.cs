@@ -40,6 +40,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                     // Colouring has to follow binding because the rows exist only after the new
                     // data source is set.
                     PlanHelper.SetBackColor(dataGrid);
+                    PlanHelper.IsInit = true;
                 }
                 else
                 {
