@@ -33,19 +33,15 @@ namespace Zenrolor.Action.Base
 
     public class BaseAction
     {
-        private RuntimeParameter _runtime;
+        /// <summary>
+        /// The top-level form that held the sender when the action started: the main window,
+        /// since pages sit in it.
+        /// </summary>
+        protected Control ThisForm { get; private set; }
 
         public void RunIni(RuntimeParameter runtime)
         {
-            _runtime = runtime;
-        }
-
-        /// <summary>
-        /// The top-level form that holds the sender: the main window, since pages sit in it.
-        /// </summary>
-        protected Control ThisForm
-        {
-            get { return ControlTree.Root(_runtime == null ? null : _runtime.Sender as Control); }
+            ThisForm = ControlTree.Root(runtime.Sender as Control);
         }
 
         public Control GetControlById(string id)

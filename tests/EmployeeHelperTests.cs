@@ -4,17 +4,12 @@ using Zenrolor.Action.Compressor.Employee;
 
 namespace Zenrolor.Action.Compressor.Tests
 {
-    public class EmployeeHelperTests
+    public class EmployeeHelperTests : HostTest
     {
-        public EmployeeHelperTests()
-        {
-            TestDatabase.Create();
-        }
-
         [Fact]
         public void EmployeeListIsReadFromTheDatabase()
         {
-            TestDatabase.Execute("insert into T_HR_Employee (EmpID, EmpName, GroupID, remark) values (7, 'Li', 'G1', 'night')");
+            Execute("insert into T_HR_Employee (EmpID, EmpName, GroupID, remark) values (7, 'Li', 'G1', 'night')");
 
             var employee = EmployeeHelper.GetEmployeeListInfo().Single();
 
