@@ -89,7 +89,8 @@ namespace Zenrolor.Action.Compressor.Tests
 
         /// <summary>
         /// Runs the step, answering each modal dialog that it opens with the next answer (a dialog
-        /// past the answers is cancelled), and returns the text that each dialog showed.
+        /// past the answers, or that the answer does not fit, is cancelled), and returns the text
+        /// that each dialog showed.
         /// </summary>
         protected static List<string> WithDialogs(System.Action step, params Action<Form>[] answers)
         {
@@ -104,10 +105,14 @@ namespace Zenrolor.Action.Compressor.Tests
                 answered.Add(dialog);
                 FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 seen.Add(message != null ? (string)message.GetValue(dialog) : dialog.Text);
-                if (seen.Count <= answers.Length)
+                try
+                {
                     answers[seen.Count - 1](dialog);
-                else
+                }
+                catch (Exception)
+                {
                     dialog.DialogResult = DialogResult.Cancel;
+                }
             };
             timer.Start();
             try
