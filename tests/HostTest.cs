@@ -37,7 +37,7 @@ namespace Zenrolor.Action.Compressor.Tests
             Application.DoEvents();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             Workbench.Close();
             Workbench.Dispose();

@@ -8,17 +8,23 @@ namespace Zenrolor.Action.Compressor.Tests
 {
     public class PictureTests : HostTest
     {
+        private readonly string _folder = Path.Combine(Application.StartupPath, "Data", "MCProject", "Image");
         private readonly MCPictureBox _box;
 
         public PictureTests()
         {
             // The plug-in reads the pictures beside the running exe, here the test host.
-            string folder = Path.Combine(Application.StartupPath, "Data", "MCProject", "Image");
-            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(_folder);
             foreach (string picture in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "MCProject", "Image")))
-                File.Copy(picture, Path.Combine(folder, Path.GetFileName(picture)), true);
+                File.Copy(picture, Path.Combine(_folder, Path.GetFileName(picture)), true);
             Click("btnPicture");
             _box = Find<MCPictureBox>("MCPictureBoxShow");
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Directory.Delete(Path.Combine(Application.StartupPath, "Data"), true);
         }
 
         [Fact]
