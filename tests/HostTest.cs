@@ -70,21 +70,26 @@ namespace Zenrolor.Action.Compressor.Tests
             return words[0];
         }
 
-        protected static DbHelper Db(string sql)
+        /// <summary>
+        /// The SQL on the database file, its values passed as the parameters @p0, @p1, ...
+        /// </summary>
+        protected static DbHelper Db(string sql, params object[] values)
         {
             DbHelper helper = DataSourceFactory.Instance.GetDbHelper(DataSourceFactory.MCDbType.Compressor);
             helper.CommandText = sql;
+            for (int i = 0; i < values.Length; i++)
+                helper.AddParameter("@p" + i, values[i]);
             return helper;
         }
 
-        protected static void Execute(string sql)
+        protected static void Execute(string sql, params object[] values)
         {
-            Db(sql).ExecuteNonQuery();
+            Db(sql, values).ExecuteNonQuery();
         }
 
-        protected static object Scalar(string sql)
+        protected static object Scalar(string sql, params object[] values)
         {
-            return Db(sql).ToScalar();
+            return Db(sql, values).ToScalar();
         }
 
         /// <summary>

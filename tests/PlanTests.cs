@@ -25,8 +25,8 @@ namespace Zenrolor.Action.Compressor.Tests
         private static void AddPlan(string plan)
         {
             string[] f = plan.Split(' ');
-            Execute(string.Format("insert into T_RP_ShiftInfo (ShiftNo, DownLoadFlag, PlanAmount, RealAmount, CreateTime) values ('{0}', '{1}', {2}, {3}, '2026-01-01 08:{4:00}:00')",
-                f[0], f[1], f[2], f[3], ++_created % 60));
+            Execute("insert into T_RP_ShiftInfo (ShiftNo, DownLoadFlag, PlanAmount, RealAmount, CreateTime) values (@p0, @p1, @p2, @p3, @p4)",
+                f[0], f[1], int.Parse(f[2]), int.Parse(f[3]), new DateTime(2026, 1, 1, 8, ++_created % 60, 0));
         }
 
         private void OpenPlans(params string[] plans)
@@ -49,7 +49,7 @@ namespace Zenrolor.Action.Compressor.Tests
 
         private static object Flag(string shiftNo)
         {
-            return Scalar("select DownLoadFlag from T_RP_ShiftInfo where ShiftNo = '" + shiftNo + "'");
+            return Scalar("select DownLoadFlag from T_RP_ShiftInfo where ShiftNo = @p0", shiftNo);
         }
 
         [Fact]
