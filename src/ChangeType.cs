@@ -31,6 +31,8 @@ namespace Zenrolor.Action.Compressor
         public void FindPLC(string plcname)
         {
             // 激活一个连接
+            // No equipment of that name leaves _equip null, not the previous station's one.
+            _equip = null;
             foreach (var item in Zenrolor.Equips.Factory.Instance.AllEquips.Values)
             {
                 if (item.Name == plcname)
@@ -92,13 +94,19 @@ namespace Zenrolor.Action.Compressor
                     // _equip is shared state. FindPLC must run for each station before the write,
                     // so the write goes to that station's own controller.
                     this.FindPLC(station.PLCName);
-                    bool ismodel = _equip.Write(int.Parse(_equip.Group[ProductType].Block),_equip.Group[ProductType].Start,param);
+                    bool ismodel = _equip != null && _equip.Write(int.Parse(_equip.Group[ProductType].Block),_equip.Group[ProductType].Start,param);
 
-                    // A failed write is not logged or reported, and the loop goes on to the next
-                    // station.
+                    // A station without its controller, or a failed write, is logged and reported,
+                    // and the run stops before the change is recorded.
                     if (ismodel)
                     {
                         LoggingService.DebugFormatted("{0}工位换型成功!", station.StationName);
+                    }
+                    else
+                    {
+                        LoggingService.ErrorFormatted("{0}工位换型失败..", station.StationName);
+                        MessageBox.Show(station.StationName + "工位换型失败!", Zenrolor.Basic.LanguageHelper.Caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        return;
                     }
                 }
 

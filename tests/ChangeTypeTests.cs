@@ -63,5 +63,16 @@ namespace Zenrolor.Action.Compressor.Tests
             Assert.Equal(0, Word("A1", 1, 4));
             Assert.Equal(0L, Scalar("select count(*) from T_RP_ProductChangeInfo"));
         }
+
+        [Fact]
+        public void ChangeTypeStopsAtAStationWithoutItsControllerAndRecordsNoChange()
+        {
+            Execute("insert into T_BD_SubStation (StationID, StationName, PLCName) values (3, 'S3', 'A9')");
+
+            var seen = WithDialogs(() => Click("btnChange"), Press("OK"));
+
+            Assert.Equal(new[] { "S3工位换型失败!" }, seen);
+            Assert.Equal(0L, Scalar("select count(*) from T_RP_ProductChangeInfo"));
+        }
     }
 }
