@@ -56,21 +56,23 @@ namespace Zenrolor.Action.Compressor.Tests
         public void RefreshActionLoadsThePlansWithStateTextAndColours()
         {
             PlanHelper.IsInit = false;
-            OpenPlans("P1 0 100 0", "P2 1 100 10", "P3 2 100 80", "P4 2 50 50");
+            OpenPlans("P1 0 100 0", "P2 1 100 10", "P3 2 100 80", "P4 2 50 50", "P5 3 100 20");
 
-            Assert.Equal(new[] { "P4", "P3", "P2", "P1" }, Grid.Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells["ShiftNo"].Value));
+            Assert.Equal(new[] { "P5", "P4", "P3", "P2", "P1" }, Grid.Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells["ShiftNo"].Value));
             Assert.Equal("待执行", Row("P1").Cells["DownLoadFlag"].Value);
             Assert.Equal("执行中", Row("P2").Cells["DownLoadFlag"].Value);
+            Assert.Equal("已终止", Row("P5").Cells["DownLoadFlag"].Value);
+            Assert.Equal(Color.FromArgb(220, 220, 120).ToArgb(), Row("P5").DefaultCellStyle.BackColor.ToArgb());
             Assert.Equal(Color.FromArgb(255, 255, 204).ToArgb(), Row("P1").DefaultCellStyle.BackColor.ToArgb());
             Assert.Equal(Color.GreenYellow.ToArgb(), Row("P2").DefaultCellStyle.BackColor.ToArgb());
             Assert.Equal(Color.FromArgb(220, 220, 120).ToArgb(), Row("P3").DefaultCellStyle.BackColor.ToArgb());
             Assert.Equal(Color.FromArgb(220, 220, 220).ToArgb(), Row("P4").DefaultCellStyle.BackColor.ToArgb());
             Assert.True(PlanHelper.IsInit);
 
-            AddPlan("P5 0 10 0");
+            AddPlan("P6 0 10 0");
             var insertPlan = (EventHandler)typeof(InsertAction).GetField("OnInsertPlan", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             insertPlan(null, EventArgs.Empty);
-            Assert.Equal(5, Grid.Rows.Count);
+            Assert.Equal(6, Grid.Rows.Count);
         }
 
         [Fact]
@@ -142,7 +144,9 @@ namespace Zenrolor.Action.Compressor.Tests
         [Fact]
         public void PlanHelperSavesReadsUpdatesAndDeletesAPlan()
         {
-            PlanHelper.SaveBasePlanInfo(new TRpShiftinfo { ShiftNo = "P9", EmpID = "1", PlanAmount = "30", DownLoadFlag = "0", CreateTime = new DateTime(2026, 1, 2) });
+            TRpShiftinfo newPlan = new TRpShiftinfo { ShiftNo = "P9", EmpID = "1", PlanAmount = "30", DownLoadFlag = "0", CreateTime = new DateTime(2026, 1, 2) };
+            Assert.True(PlanHelper.SaveBasePlanInfo(newPlan));
+            Assert.False(PlanHelper.SaveBasePlanInfo(newPlan));
 
             TRpShiftinfo plan = PlanHelper.getPlanInfoByPlanId("P9");
             Assert.Equal("30", plan.PlanAmount);

@@ -201,10 +201,9 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
             if (dbHelper == null) { throw new Exception(LanguageHelper.DataBaseConnectError); }
             dbHelper.ClearParameter();
             dbHelper.CommandType = CommandType.Text;
-            // DownLoadFlag is translated '0' to pending, '1' to running, '2' to finished; any
-            // other code becomes NULL, so SetBackColor's ToString throws on it and no terminated
-            // text is ever produced here.
-            string sql = @"  select ShiftNo,t2.EmpName as EmpID,t5.ProductName as MachineNo,t1.PlanAmount,t1.RealAmount,t3.ShiftName as ShiftID,t4.GroupName as GroupID,case DownLoadFlag when '0' then '待执行' when '1' then '执行中' when '2' then '已完成' end as DownLoadFlag,t1.BeginTime,t1.EndTime,t1.CreateTime from T_RP_ShiftInfo t1 left join dbo.T_HR_Employee t2 on t1.EmpID = t2.EmpID left join dbo.T_HR_Shift t3 on t1.ShiftID = t3.ShiftID left join dbo.T_HR_Group t4 on t1.GroupID = t4.GroupID left join dbo.T_BD_ProductInfo t5 on t1.MachineNo = t5.ProductID  order by CreateTime desc ";
+            // DownLoadFlag is translated '0' to pending, '1' to running, '2' to finished and '3'
+            // to terminated; any other code becomes NULL.
+            string sql = @"  select ShiftNo,t2.EmpName as EmpID,t5.ProductName as MachineNo,t1.PlanAmount,t1.RealAmount,t3.ShiftName as ShiftID,t4.GroupName as GroupID,case DownLoadFlag when '0' then '待执行' when '1' then '执行中' when '2' then '已完成' when '3' then '已终止' end as DownLoadFlag,t1.BeginTime,t1.EndTime,t1.CreateTime from T_RP_ShiftInfo t1 left join dbo.T_HR_Employee t2 on t1.EmpID = t2.EmpID left join dbo.T_HR_Shift t3 on t1.ShiftID = t3.ShiftID left join dbo.T_HR_Group t4 on t1.GroupID = t4.GroupID left join dbo.T_BD_ProductInfo t5 on t1.MachineNo = t5.ProductID  order by CreateTime desc ";
 
             dbHelper.CommandText = sql;
             DataTable dataSource = dbHelper.ToDataTable();
@@ -217,7 +216,8 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
         /// 保存新的基本生产计划到数据库表BasePlanInfo中的T_RP_ShiftInfo表
         /// </summary>
         /// <param name="base_PlanInfo">定义的新的基本计划信息</param>
-        public static void SaveBasePlanInfo(TRpShiftinfo base_PlanInfo)
+        /// <returns>False when the plan was not saved; the error is logged.</returns>
+        public static bool SaveBasePlanInfo(TRpShiftinfo base_PlanInfo)
         {
             try
             {
@@ -248,11 +248,12 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                 dbHelper.AddParameter("@EndTime", base_PlanInfo.EndTime);
                 dbHelper.AddParameter("@CreateTime", base_PlanInfo.CreateTime);
                 dbHelper.ExecuteNonQuery();
-
+                return true;
             }
             catch (Exception ex)
             {
                 LoggingService.Error("当班计划—添加计划失败" + ex.Message);
+                return false;
             }
         }
 
