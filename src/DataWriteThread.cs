@@ -11,15 +11,21 @@ namespace Zenrolor.Action.Compressor
 {
     public class DataWriteThread : DatabaseAction, IAction
     {
+        private static Thread _writer;
+
         public void Run(RuntimeParameter runtime)
         {
             base.RunIni(runtime);
 
-            // Each Run starts another endless writer thread. It is not a background thread, so it
-            // can keep the process alive.
+            // Only the first Run starts the endless writer thread; a later Run leaves it as it is.
+            // It is a background thread, so it ends with the process.
+            if (_writer != null)
+                return;
             ParameterizedThreadStart pts2 = new ParameterizedThreadStart(TogetherStart);
             Thread thread1 = new Thread(pts2);
+            thread1.IsBackground = true;
             thread1.Start(null);
+            _writer = thread1;
         }
 
         public void TogetherStart(object o)

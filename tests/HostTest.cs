@@ -132,6 +132,26 @@ namespace Zenrolor.Action.Compressor.Tests
         }
 
         /// <summary>
+        /// Runs the step and returns what was logged meanwhile (the logging writes to standard
+        /// output).
+        /// </summary>
+        protected static string Logged(System.Action step)
+        {
+            TextWriter output = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(log));
+            try
+            {
+                step();
+            }
+            finally
+            {
+                Console.SetOut(output);
+            }
+            return log.ToString();
+        }
+
+        /// <summary>
         /// Presses the dialog's button of that text or name.
         /// </summary>
         protected static Action<Form> Press(string text)

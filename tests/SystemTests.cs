@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using PLCManager;
@@ -53,14 +54,16 @@ namespace Zenrolor.Action.Compressor.Tests
         }
 
         [Fact]
-        public void DataWriteThreadWritesOneToItsKey()
+        public void DataWriteThreadStartsOneWriterThatWritesOneToItsKey()
         {
-            Thread writer = new Thread(new DataWriteThread().TogetherStart) { IsBackground = true };
-            writer.Start(null);
-            Stopwatch watch = Stopwatch.StartNew();
-            while (Word("A1", 1, 3).Equals(0) && watch.ElapsedMilliseconds < 5000)
-                Thread.Sleep(20);
+            string log = Logged(() =>
+            {
+                Click("btnWriteThread");
+                Click("btnWriteThread");
+                Thread.Sleep(500);
+            });
 
+            Assert.Equal(1, Regex.Matches(log, "启动定时写入工作").Count);
             Assert.Equal(1, Word("A1", 1, 3));
         }
 
