@@ -14,7 +14,7 @@ namespace Zenrolor.Action.Compressor
     {
         /// <summary>
         /// Sets the bit selected by the button. The value 2 passed to writePLCbybit is handled by
-        /// PlcOperation. Every error is swallowed silently.
+        /// PlcOperation. Every error is logged.
         /// </summary>
         public void Run(RuntimeParameter runtime)
         {
@@ -61,7 +61,7 @@ namespace Zenrolor.Action.Compressor
             }
             catch (Exception ex)
             {
-                
+                LoggingService.Error("PLCWrite:" + ex.ToString());
             }
 
         }

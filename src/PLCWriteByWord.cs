@@ -14,7 +14,7 @@ namespace Zenrolor.Action.Compressor
     public class PLCWritebyWord : IAction
     {
         /// <summary>
-        /// Writes the button's NextPageNum as a whole word to its register. Errors are swallowed.
+        /// Writes the button's NextPageNum as a whole word to its register. Errors are logged.
         /// </summary>
         public void Run(RuntimeParameter runtime)
         {
@@ -43,7 +43,7 @@ namespace Zenrolor.Action.Compressor
             }
             catch (Exception ex)
             {
-
+                LoggingService.Error("PLCWritebyWord:" + ex.ToString());
             }
         }
     }

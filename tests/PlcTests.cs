@@ -1,7 +1,9 @@
+using System;
 using System.Windows.Forms;
 using PLCManager;
 using Xunit;
 using Zenrolor.Action.Compressor.Sys;
+using Zenrolor.Compressor.Example;
 using Zenrolor.Controls.Compressor;
 
 namespace Zenrolor.Action.Compressor.Tests
@@ -41,6 +43,15 @@ namespace Zenrolor.Action.Compressor.Tests
 
             Click("btnPictureToggle");
             Assert.Equal(4, Word("A1", 1, 12));
+        }
+
+        [Fact]
+        public void PLCWriteAndPLCWritebyWordLogWhatStopsTheirWrite()
+        {
+            MachineButton station = Find<MachineButton>("btnStation");
+
+            Assert.Contains("[ERROR] PLCWrite:System.InvalidCastException", Logged(() => new PageActions().Run("PLCWrite", station, EventArgs.Empty)));
+            Assert.Contains("[ERROR] PLCWritebyWord:System.InvalidCastException", Logged(() => new PageActions().Run("PLCWritebyWord", station, EventArgs.Empty)));
         }
 
         [Fact]
