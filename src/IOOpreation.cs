@@ -44,6 +44,7 @@ namespace Zenrolor.Action.Compressor
             {
                 Zenrolor.Compressor.Unity.FrmConnnectFlag frm = new Zenrolor.Compressor.Unity.FrmConnnectFlag();
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {

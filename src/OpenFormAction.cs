@@ -28,6 +28,7 @@ namespace Zenrolor.Action.Compressor
                 //工位信息
                 FrmStationData frmSta = new FrmStationData(machineButton);
                 frmSta.ShowDialog();
+                frmSta.Dispose();
             }
             catch (Exception ex)
             {

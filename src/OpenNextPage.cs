@@ -41,16 +41,20 @@ namespace Zenrolor.Action.Compressor
                         // stops the page from opening.
                         if (btn.TurnPurview.Trim() == "工艺参数")
                         {
-                            Zenrolor.Gui.Common.TecLogin frmTecLogin = new Zenrolor.Gui.Common.TecLogin();
-                            if(frmTecLogin.ShowDialog() != DialogResult.OK) return;
-                            frmTecLogin.Close();
+                            using (Zenrolor.Gui.Common.TecLogin frmTecLogin = new Zenrolor.Gui.Common.TecLogin())
+                            {
+                                if(frmTecLogin.ShowDialog() != DialogResult.OK) return;
+                                frmTecLogin.Close();
+                            }
                         } 
 
                         if (btn.TurnPurview.Trim() == "设备参数")
                         {
-                            Zenrolor.Gui.Common.EquipLogin frmEquipLogin = new Zenrolor.Gui.Common.EquipLogin();
-                            if (frmEquipLogin.ShowDialog() != DialogResult.OK) return;
-                            frmEquipLogin.Close();
+                            using (Zenrolor.Gui.Common.EquipLogin frmEquipLogin = new Zenrolor.Gui.Common.EquipLogin())
+                            {
+                                if (frmEquipLogin.ShowDialog() != DialogResult.OK) return;
+                                frmEquipLogin.Close();
+                            }
                         }    
                     }
 

@@ -47,7 +47,8 @@ namespace Zenrolor.Action.Compressor
                 // picture.
                 if (System.IO.File.Exists(filepath))
                 {
-                    // FromFile keeps the file open, and the previous image is not disposed.
+                    // FromFile keeps the file open until PictureStatic.Init disposes the image for
+                    // the next one.
                     pictureBox.Image = Image.FromFile(filepath);//加载显示新图片
                     pictureBox.PictureNum = picnum; //更换新图片编号
                     // Resets the shared view state, such as zoom and offset, for the new image.
@@ -209,7 +210,11 @@ namespace Zenrolor.Action.Compressor
         {
             try
             {
-                PictureStatic.m_StarMove = true;
+                // Only a move with a button held goes on with a drag; a move without one starts
+                // none, so the release after it does not pan the view.
+                MouseEventArgs mouseinfo = runtime.evn as MouseEventArgs;
+                if (mouseinfo != null && mouseinfo.Button != MouseButtons.None)
+                    PictureStatic.m_StarMove = true;
             }
             catch (Exception ex)
             {

@@ -19,10 +19,12 @@ namespace Zenrolor.Action.Compressor
         public static Point m_StarPoint;
 
         /// <summary>
-        /// 新图片：缩放回到 100，偏移回到 0，并显示
+        /// 新图片：释放上一张原图，缩放回到 100，偏移回到 0，并显示
         /// </summary>
         public static void Init(Image image, PictureBox box)
         {
+            if (image_ori != null)
+                image_ori.Dispose();
             image_ori = image;
             zoom = 100;
             begin_x = 0;

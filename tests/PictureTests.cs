@@ -82,7 +82,7 @@ namespace Zenrolor.Action.Compressor.Tests
             Assert.Equal(0, PictureStatic.begin_y);
 
             Raise(_box, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0));
-            Assert.True(PictureStatic.m_StarMove);
+            Assert.False(PictureStatic.m_StarMove);
         }
     }
 }
