@@ -67,9 +67,8 @@ namespace Zenrolor.Action.Compressor
             List<string> alarmlist = new List<string>();//存储报警值名/  获取报警点效果
             List<string> errorlist = new List<string>();
 
-            // Convert.ToString drops leading zeros, so the string is 16 characters only when bit
-            // 15 is set. Shorter strings make Substring throw inside the loop.
-            string b = Convert.ToString(warningarea, 2); //十进制变二进制
+            // Convert.ToString drops leading zeros, so the string is padded to 16 characters.
+            string b = Convert.ToString(warningarea, 2).PadLeft(16, '0'); //十进制变二进制
             for (int i = 0; i < 16; i++)
             {
                 string bit_value1 = b.Substring(i, 1);

@@ -19,10 +19,9 @@ namespace Zenrolor.Action.Compressor.Product
         {
 
             DbHelper helper = DataSourceFactory.Instance.GetDbHelper(DataSourceFactory.MCDbType.TocContextFactory);
-            // This null check does nothing, so the ClearParameter call below throws
-            // NullReferenceException when there is no connection.
             if (helper == null)//TocContextFactory 数据连接对象为空时
             {
+                throw new Exception(LanguageHelper.DataBaseConnectError);
             }
             helper.ClearParameter();
             helper.CommandType = CommandType.Text;

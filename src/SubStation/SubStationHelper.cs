@@ -68,8 +68,7 @@ namespace Zenrolor.Action.Compressor.SubStation
             DbHelper helper = DataSourceFactory.Instance.GetDbHelper(DataSourceFactory.MCDbType.TocContextFactory);
             if (helper == null)//TocContextFactory 数据连接对象为空时
             {
-                // The timer's catch swallows this throw, so a missing connection leaves no trace
-                // at all.
+                // The timer's catch logs this throw.
                 throw new Exception(LanguageHelper.DataBaseConnectError);
             }
             try
@@ -105,13 +104,12 @@ namespace Zenrolor.Action.Compressor.SubStation
             }
             helper.ClearParameter();
             helper.CommandType = CommandType.Text;
-            string strTemp = string.Empty;
-            // A null or empty LineName leaves CommandText as the empty string, so what ToDataTable
-            // returns then depends on DbHelper.
+            // A null or empty LineName selects every station.
+            string strTemp = "select * from T_BD_SubStation  where 1 = 1 ";
             if (!string.IsNullOrEmpty(LineName))
             {
                 // Matches a substring of PLCName, so one name can return several stations.
-                strTemp = "select * from T_BD_SubStation  where 1 = 1 and PLCName like @LineName ";
+                strTemp += "and PLCName like @LineName ";
                 // Wildcards are added here, which means % or _ inside LineName also act as
                 // wildcards.
                 helper.AddParameter("@LineName", "%" + LineName + "%");
@@ -152,8 +150,8 @@ namespace Zenrolor.Action.Compressor.SubStation
         public static TRpProductchangeinfo GetProductChangeInfoList(string LineName)
         {
             
-            // Any failure, including a missing connection, returns an empty object rather than
-            // throwing, so callers cannot tell "no record" from "error".
+            // Any failure, including a missing connection, is logged and returns an empty object
+            // rather than throwing, so callers cannot tell "no record" from "error".
             try
             {
                 TRpProductchangeinfo rpProductchangeinfo = new TRpProductchangeinfo();
@@ -183,8 +181,9 @@ namespace Zenrolor.Action.Compressor.SubStation
                 // When no row matches, a default-constructed object is returned, never null.
                 return rpProductchangeinfo;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LoggingService.Error(string.Format("{0}", ex.ToString()));
                 return new TRpProductchangeinfo();
             }
         }
@@ -309,8 +308,8 @@ namespace Zenrolor.Action.Compressor.SubStation
         /// <returns></returns>
         public static string GetProductTypeInfoByProductID(string ProductID)
         {
-          // Returns "" on any failure, including when no product matches: ToScalar then yields
-          // null and ToString throws into the catch.
+          // Returns "" on any failure, which is logged, including when no product matches:
+          // ToScalar then yields null and ToString throws into the catch.
           string type = "";
            
 
@@ -332,8 +331,9 @@ namespace Zenrolor.Action.Compressor.SubStation
                
                 return type;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LoggingService.Error(string.Format("{0}", ex.ToString()));
                 return type;
             }
         }

@@ -97,7 +97,7 @@ namespace Zenrolor.Action.Compressor.Sys
             try
             {
                 // If no equipment is named "A1", _equip keeps its previous value. On the first
-                // call it is null, the Read throws, and the catch below swallows it.
+                // call it is null, the Read throws, and the catch below logs it.
                 FindPLC("A1");
                 object[] obj;
                 _equip.Read(_equip.Group["QtyCount"].Block,
@@ -105,7 +105,7 @@ namespace Zenrolor.Action.Compressor.Sys
                     _equip.Group["QtyCount"].Len, out obj);
 
                 // obj[2] and obj[0] are two items of the "QtyCount" block. Convert.ToInt16 throws
-                // OverflowException above 32767, and the empty catch drops that tick's data.
+                // OverflowException above 32767, and the catch logs it and drops that tick's data.
                 int caprandNum = Convert.ToInt16(obj[2]);
                 int finishNum = Convert.ToInt16(obj[0]);
                 // A zero in obj[2] skips the insert entirely, so idle minutes leave no row.
@@ -118,8 +118,9 @@ namespace Zenrolor.Action.Compressor.Sys
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LoggingService.Error("读取设备OEE数据失败：" + ex.ToString());
             }
         }
         #endregion
@@ -145,9 +146,9 @@ namespace Zenrolor.Action.Compressor.Sys
                 subStationHelper.InsertDeviceStateInfo("A1", strDevicestate, "A");
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                LoggingService.Error("读取设备状态失败：" + ex.ToString());
             }
         }
         #endregion
