@@ -60,7 +60,10 @@ namespace Zenrolor.Action.Compressor.Tests
             {
                 Click("btnWriteThread");
                 Click("btnWriteThread");
-                Thread.Sleep(500);
+                Stopwatch watch = Stopwatch.StartNew();
+                while (Word("A1", 1, 3).Equals(0) && watch.ElapsedMilliseconds < 5000)
+                    Thread.Sleep(20);
+                Thread.Sleep(300);
             });
 
             Assert.Equal(1, Regex.Matches(log, "启动定时写入工作").Count);
