@@ -66,7 +66,7 @@ namespace Zenrolor.Action.Compressor.Tests
                 Thread.Sleep(300);
             });
 
-            Assert.Equal(1, Regex.Matches(log, "启动定时写入工作").Count);
+            Assert.Single(Regex.Matches(log, "启动定时写入工作"));
             Assert.Equal(1, Word("A1", 1, 3));
         }
 
