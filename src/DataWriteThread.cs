@@ -21,11 +21,9 @@ namespace Zenrolor.Action.Compressor
             // It is a background thread, so it ends with the process.
             if (_writer != null)
                 return;
-            ParameterizedThreadStart pts2 = new ParameterizedThreadStart(TogetherStart);
-            Thread thread1 = new Thread(pts2);
-            thread1.IsBackground = true;
-            thread1.Start(null);
-            _writer = thread1;
+            _writer = new Thread(TogetherStart);
+            _writer.IsBackground = true;
+            _writer.Start(null);
         }
 
         public void TogetherStart(object o)
@@ -37,12 +35,8 @@ namespace Zenrolor.Action.Compressor
             {
                 try
                 {
-                    PlcOperation plcoper = new PlcOperation();
-
                     object[] mathparam = new object[] { 1 };
-                    bool ll = false;
-                    ll = PlcData.Instance.PlcWriteByEquipKey("A1.B1.D1", 0, mathparam);
-                    if (ll == true)
+                    if (PlcData.Instance.PlcWriteByEquipKey("A1.B1.D1", 0, mathparam))
                     {
                         LoggingService.Debug("循环写入-成功");
                     }

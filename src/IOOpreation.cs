@@ -20,7 +20,6 @@ namespace Zenrolor.Action.Compressor
         public void Run(RuntimeParameter runtime)
         {
             Zenrolor.Gui.Common.RunEngine.Instance.returnMainPage("");
-            PlcOperation plcop3 = new PlcOperation();
             object[] param = new object[] { 0 };
             PlcData.Instance.PlcWriteByBlock(10000, 0, param);
         }

@@ -21,7 +21,6 @@ namespace Zenrolor.Action.Compressor
         {
             base.RunIni(runtime);
             string regName = "";
-            int rint = 0;
             int writebit = 0;
             try
             {
@@ -45,8 +44,7 @@ namespace Zenrolor.Action.Compressor
                 writebit = plcButton.writebit;
 
                 PlcOperation plcop = new PlcOperation();
-                DateTime tbefore = DateTime.Now;
-                rint = plcop.writePLCbybit(regName, writebit, 1, plcButton.Clear);
+                plcop.writePLCbybit(regName, writebit, 1, plcButton.Clear);
             }
             catch (Exception ex)
             {
@@ -81,7 +79,6 @@ namespace Zenrolor.Action.Compressor
         {
             base.RunIni(runtime);
             string regName = "";
-            int rint = 0;
             int writebit = 0;
             try
             {
@@ -101,12 +98,9 @@ namespace Zenrolor.Action.Compressor
                 writebit = plcButton.writebit;
                 int value = 0;
                 PlcOperation plcop = new PlcOperation();
-                DateTime tbefore = DateTime.Now;
                 // Value 0 releases the bit that KeyDown set to 1, using the same register and bit
                 // selection.
-                rint = plcop.writePLCbybit(regName, writebit, value, plcButton.Clear);
-                DateTime tafter = DateTime.Now;
-                TimeSpan t = tafter - tbefore;
+                plcop.writePLCbybit(regName, writebit, value, plcButton.Clear);
             }
             catch (Exception ex)
             {

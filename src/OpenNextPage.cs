@@ -64,7 +64,6 @@ namespace Zenrolor.Action.Compressor
 
                     //给PLC写入页码
                     int nextnum = btn.NextPageNum;
-                    PlcOperation plcop = new PlcOperation();
                     object[] param = new object[] { nextnum };
                     // Block 10000, offset 0, holds the current page number. HiddenForm writes 0
                     // there when it returns to the main page.

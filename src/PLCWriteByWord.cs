@@ -19,8 +19,6 @@ namespace Zenrolor.Action.Compressor
         public void Run(RuntimeParameter runtime)
         {
             string keyname;
-            int rint = 0;
-            int writebit = 0;
             try
             {
                 PLCButton plcButton = (PLCButton)runtime.Sender;
@@ -36,9 +34,7 @@ namespace Zenrolor.Action.Compressor
                         return;
                     keyname = plcButton.WriteAdress;
                 }
-                PlcOperation plcop = new PlcOperation();
-                rint = plcButton.NextPageNum;
-                object[] param = new object[] { rint };
+                object[] param = new object[] { plcButton.NextPageNum };
                 PlcData.Instance.PlcWriteByEquipKey(keyname, param);
             }
             catch (Exception ex)

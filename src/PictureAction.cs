@@ -41,7 +41,6 @@ namespace Zenrolor.Action.Compressor
                 string picname = pictype + mactype + addnum;
 
                 string filepath = Application.StartupPath;//获取当前运行时目录
-                string dbname = Common.Instance.WorkName;
                 filepath = System.IO.Path.Combine(filepath, "Data", "MCProject", "Image", picname + ".jpg");
                 // When the file is missing, PictureNum stays the same, so paging stops at the last
                 // picture.
@@ -87,7 +86,6 @@ namespace Zenrolor.Action.Compressor
                 picnum--;
                 string addnum = picnum.ToString("D2");//把递减数字转化为两位
                 string picname = pictype + mactype + addnum;
-                string dbname = Common.Instance.WorkName;
 
                 string filepath = Application.StartupPath;//获取当前运行时目录
                 filepath = System.IO.Path.Combine(filepath, "Data", "MCProject", "Image", picname + ".jpg");

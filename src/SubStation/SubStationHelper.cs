@@ -33,7 +33,6 @@ namespace Zenrolor.Action.Compressor.SubStation
 
                 helper.ClearParameter();
                 helper.CommandType = CommandType.Text;
-                string strTemp = string.Empty;
                 string cmdText = "INSERT INTO SCADA_PRAMERTER_VALUE" +
                     "(DeviceID, CompleteCount, QtyCount) VALUES(@DeviceID,@CompleteCount,@QtyCount)";
                 helper.CommandText = cmdText;
@@ -76,7 +75,6 @@ namespace Zenrolor.Action.Compressor.SubStation
 
                 helper.ClearParameter();
                 helper.CommandType = CommandType.Text;
-                string strTemp = string.Empty;
                 // DeviceState holds the "0" or "1" string taken from the bit list.
                 string cmdText = "INSERT INTO base_Device_State(DeviceID, DeviceState,LineID) VALUES(@DeviceID,@DeviceState,@LineID)";
                 helper.CommandText = cmdText;
@@ -233,7 +231,6 @@ namespace Zenrolor.Action.Compressor.SubStation
 
                 helper.ClearParameter();
                 helper.CommandType = CommandType.Text;
-                string strTemp = string.Empty;
                 string cmdText = "INSERT INTO T_RP_ProductChangeInfo" +
                     "(ProductId, PersonInCharge,Operator,BeginTime,EndTime,InsertTime,LineName) VALUES(@ProductId, @PersonInCharge,@Operator,@BeginTime,@EndTime,@InsertTime,@LineName)";
                 helper.CommandText = cmdText;

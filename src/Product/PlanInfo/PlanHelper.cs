@@ -85,8 +85,6 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                         return;
                     }
 
-                    string curEnd = string.Empty;
-
                     // Selection is cleared so the highlight colour does not hide the state colour
                     // of the first row.
                     grid.ClearSelection();
@@ -100,10 +98,9 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                     //判断每一行中，指定单元格的值为哪一个状态，给并背景色
                     foreach (DataGridViewRow row in grid.Rows)
                     {
-                        int state = 0;
                         // Value.ToString() throws on a null cell; the catch below then stops
                         // colouring the remaining rows.
-                        state = StateToValue(row.Cells["DownLoadFlag"].Value.ToString());
+                        int state = StateToValue(row.Cells["DownLoadFlag"].Value.ToString());
 
 
                         // State 0 is Waiting; any text not in StateToValue also gives 0 and is
@@ -127,10 +124,9 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
                             // turns it grey.
                             case (int)PlanState.Completed:
                                 {
-                                    int realAmount = 0;
                                     // The grid's columns are GetPlanData's RealAmount and
                                     // PlanAmount.
-                                    realAmount = Convert.ToInt32(row.Cells["RealAmount"].Value);
+                                    int realAmount = Convert.ToInt32(row.Cells["RealAmount"].Value);
                                     if (realAmount < Convert.ToInt32(row.Cells["PlanAmount"].Value))
                                     {
                                         row.DefaultCellStyle.BackColor = Color.FromArgb(220, 220, 120);

@@ -23,7 +23,6 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
         /// </summary>
         protected void DoWork()
         {
-            string equipCode = base.CurrEquipCode;
             DataTable currPlanData = PlanHelper.GetPlanData();
 
             //显示计划信息
