@@ -33,7 +33,7 @@ namespace Zenrolor.Action.Compressor
             // 激活一个连接
             // No equipment of that name leaves _equip null, not the previous station's one.
             _equip = null;
-            foreach (var item in Zenrolor.Equips.Factory.Instance.AllEquips.Values)
+            foreach (var item in Factory.Instance.AllEquips.Values)
             {
                 if (item.Name == plcname)
                 {

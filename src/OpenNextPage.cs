@@ -31,7 +31,7 @@ namespace Zenrolor.Action.Compressor
                 string nextpage = btn.NextPage;
                 FindControl<Panel> mf = new FindControl<Panel>();
                 // Without a "Panelmain" ancestor, no page is opened and no page number is written.
-                Control ctrlParent = mf.FindParent(btn, "Panelmain");
+                Panel ctrlParent = mf.FindParent(btn, "Panelmain");
                 if (ctrlParent != null)
                 {
                     if (!string.IsNullOrEmpty(btn.TurnPurview))
@@ -41,7 +41,7 @@ namespace Zenrolor.Action.Compressor
                         // stops the page from opening.
                         if (btn.TurnPurview.Trim() == "工艺参数")
                         {
-                            using (Zenrolor.Gui.Common.TecLogin frmTecLogin = new Zenrolor.Gui.Common.TecLogin())
+                            using (TecLogin frmTecLogin = new TecLogin())
                             {
                                 if(frmTecLogin.ShowDialog() != DialogResult.OK) return;
                                 frmTecLogin.Close();
@@ -50,7 +50,7 @@ namespace Zenrolor.Action.Compressor
 
                         if (btn.TurnPurview.Trim() == "设备参数")
                         {
-                            using (Zenrolor.Gui.Common.EquipLogin frmEquipLogin = new Zenrolor.Gui.Common.EquipLogin())
+                            using (EquipLogin frmEquipLogin = new EquipLogin())
                             {
                                 if (frmEquipLogin.ShowDialog() != DialogResult.OK) return;
                                 frmEquipLogin.Close();
@@ -58,9 +58,7 @@ namespace Zenrolor.Action.Compressor
                         }    
                     }
 
-                    Panel ctrlPanel = ctrlParent as Panel;
-
-                    RunEngine.Instance.Run(nextpage, ctrlPanel);
+                    RunEngine.Instance.Run(nextpage, ctrlParent);
 
                     //给PLC写入页码
                     int nextnum = btn.NextPageNum;

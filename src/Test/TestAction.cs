@@ -18,7 +18,7 @@ namespace Zenrolor.Action.Compressor.Test
             {
                 if (equip.Name == plcname)
                 {
-                    _equip = equip as BaseEquip;
+                    _equip = equip;
                     break;
                 }
             }
@@ -27,14 +27,14 @@ namespace Zenrolor.Action.Compressor.Test
         public void Run(RuntimeParameter runtime)
         {
             RunIni(runtime);
-            ShowMsg("Action事件测试", "提示", global::System.Windows.Forms.MessageBoxButtons.OK, global::System.Windows.Forms.MessageBoxIcon.Asterisk);
+            ShowMsg("Action事件测试", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             FindPLC("A4");
             object[] data = new object[1];
             data[0] = 9;
             // Block is text parsed as the block number, and Parse throws if it is not numeric; one
             // value, 9, goes to B2's Start.
-            _equip.Write(System.Int32.Parse(_equip.Group["B2"].Block), _equip.Group["B2"].Start, data);
+            _equip.Write(int.Parse(_equip.Group["B2"].Block), _equip.Group["B2"].Start, data);
         }
     }
 }

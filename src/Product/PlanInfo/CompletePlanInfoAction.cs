@@ -45,7 +45,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
             {
                 // Finds the first grid bound to T_RP_ShiftInfo. Without one, the action only logs
                 // and returns.
-                DbMCControl gridControlByKey = GetDbMCControlByKey(DataSourceFactory.MCDbType.Compressor, "T_RP_ShiftInfo").FirstOrDefault<DbMCControl>();
+                DbMCControl gridControlByKey = GetDbMCControlByKey(DataSourceFactory.MCDbType.Compressor, "T_RP_ShiftInfo").FirstOrDefault();
                 if (gridControlByKey == null)
                 {
                     LoggingService.Error("{生产计划-修改计划数}  缺少计划列表网格控件...");

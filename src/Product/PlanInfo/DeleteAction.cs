@@ -35,7 +35,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
             LoggingService.Debug("当班计划—删除计划业务...");
             // No null check here: if the grid is missing, DoWork throws when it reads BaseControl,
             // and its catch reports the error.
-            DbMCControl gridControlByKey = GetDbMCControlByKey(DataSourceFactory.MCDbType.Compressor, "T_RP_ShiftInfo").FirstOrDefault<DbMCControl>();
+            DbMCControl gridControlByKey = GetDbMCControlByKey(DataSourceFactory.MCDbType.Compressor, "T_RP_ShiftInfo").FirstOrDefault();
             _clientGridControl = gridControlByKey;
             DoWork();
         }

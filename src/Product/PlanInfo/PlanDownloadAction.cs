@@ -77,7 +77,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
             TRpShiftinfo planSeclected = PlanHelper.getPlanInfoByPlanId(selectedPlanId);
             // "1" is the stored code that GetPlanData shows as running.
             planSeclected.DownLoadFlag = "1";
-            planSeclected.BeginTime = System.DateTime.Now;
+            planSeclected.BeginTime = DateTime.Now;
             PlanHelper.UpdateBasePlanStateInfo(planSeclected);
             // Raised after the update so RefreshAction reloads the grid with the new state.
             if (DownloadPlan != null)
