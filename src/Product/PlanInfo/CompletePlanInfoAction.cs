@@ -66,9 +66,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
 
                     string shiftNo = gridView.SelectedRows[0].Cells["ShiftNo"].Value as string;
                     TRpShiftinfo planInfo = PlanHelper.getPlanInfoByPlanId(shiftNo);
-                    // "2" is the stored code of PlanState.Completed, which GetPlanData shows as
-                    // finished.
-                    planInfo.DownLoadFlag = "2";
+                    planInfo.DownLoadFlag = ((int)PlanState.Completed).ToString();
                     PlanHelper.UpdateBasePlanStateInfo(planInfo);
                     // Raised after the update so RefreshAction reloads the grid with the new state.
                     if (CompletePlanInfo != null)

@@ -4,6 +4,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
     using Zenrolor.Action.Base;
     using Zenrolor.Basic;
     using Zenrolor.Action.Compressor.PlanInfo.Entity;
+    using Zenrolor.Action.Compressor.Product.PlanInfo.Entity;
     using Zenrolor.Controls.Base;
     using Zenrolor.Controls.Compressor;
     using System;
@@ -75,8 +76,7 @@ namespace Zenrolor.Action.Compressor.Product.PlanInfo
             // When no row matches, this returns a blank entity rather than null, so the update
             // below runs against an empty ShiftNo.
             TRpShiftinfo planSeclected = PlanHelper.getPlanInfoByPlanId(selectedPlanId);
-            // "1" is the stored code that GetPlanData shows as running.
-            planSeclected.DownLoadFlag = "1";
+            planSeclected.DownLoadFlag = ((int)PlanState.Received).ToString();
             planSeclected.BeginTime = DateTime.Now;
             PlanHelper.UpdateBasePlanStateInfo(planSeclected);
             // Raised after the update so RefreshAction reloads the grid with the new state.
